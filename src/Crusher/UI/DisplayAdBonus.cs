@@ -23,8 +23,8 @@ namespace Crusher.UI
         {
             var hours = Mathf.Floor(time / 3600);
             var minutes = Mathf.Floor((time - hours * 3600) / 60).ToString("00");
-            // Modulo keeps the fraction, so "00" rounds it; 59.6 shows as "60".
-            var sec = time % 60;
+            // Floor cuts the fraction, so 59.6 shows as "59".
+            var sec = Mathf.Floor(time % 60);
             var seconds = sec.ToString("00");
             
             if (hours > 0)
@@ -32,9 +32,8 @@ namespace Crusher.UI
                 return string.Format("{0}:{1}:{2}", hours.ToString("00"), minutes, seconds);
             }
 
-            // Whole minutes such as 120 have sec == 0 and fall through to the plain number form,
-            // giving "120.00".
-            if (sec > 0 && time >= 1)
+            // From one second up, whole minutes such as 120 included, the mm:ss form is used.
+            if (time >= 1)
             {
                 return string.Format("{0}:{1}", minutes, seconds);
             }

@@ -26,10 +26,11 @@ namespace Crusher.UI
                 // checked.
                 int lastIndex = player.AllAvailableOres.IndexOf(lastUnlocked);
 
-                // Once the last ore is unlocked nothing is left to flag and polling stops for
-                // good. The mark keeps its last state.
+                // Once the last ore is unlocked nothing is left to flag: the mark hides and polling
+                // stops for good.
                 if (lastIndex == player.AllAvailableOres.Count - 1)
                 {
+                    newOreMark.SetActive(false);
                     break;
                 }
 

@@ -158,10 +158,11 @@ public class Scene
         {
             case "click":
                 // As the engine's input: only an active, interactable button can be pressed.
-                var button = Find(words[1])?.GetComponent<Button>();
-                if (button == null || !button.gameObject.activeInHierarchy || !button.interactable)
-                    return words[1] + " cannot be pressed";
-                button.onClick.Invoke();
+                var button = Find(words[1]).GetComponent<Button>();
+                if (button != null && button.gameObject.activeInHierarchy && button.interactable)
+                    button.onClick.Invoke();
+                else
+                    output = words[1] + " cannot be pressed";
                 break;
             case "wait":
                 var frames = (int)Math.Round(double.Parse(words[1], CultureInfo.InvariantCulture) / FrameSeconds);
@@ -172,8 +173,10 @@ public class Scene
                 break;
             case "active":
                 // The event button follows the event's deadline alone.
-                if (words[1] == "EventButton") return "EventButton follows the event's deadline";
-                Find(words[1]).SetActive(bool.Parse(words[2]));
+                if (words[1] == "EventButton")
+                    output = "EventButton follows the event's deadline";
+                else
+                    Find(words[1]).SetActive(bool.Parse(words[2]));
                 break;
             case "show":
                 var lines = new List<string>();

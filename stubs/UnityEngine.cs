@@ -19,7 +19,7 @@ namespace UnityEngine
             var copy = new GameObject(original.name + "(Clone)") { active = original.active };
             copy.transform.parent = parent;
             copy.transform.localScale = original.transform.localScale;
-            foreach (var component in original.components.Skip(1))
+            foreach (var component in original.components.Where(component => !(component is Transform)))
             {
                 var clone = (Component)component.MemberwiseClone();
                 clone.gameObject = copy;

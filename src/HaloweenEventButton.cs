@@ -39,14 +39,14 @@ public class HaloweenEventButton : MonoBehaviour
                 {
                     DateTime currentDate = DateTime.Now;
 
-                    TimeSpan differenceBetweenDates = finalDate - currentDate;
+                    TimeSpan differenceBetweenDates = currentDate < finalDate ? finalDate - currentDate : TimeSpan.Zero;
 
                     // Under two days the hours, minutes and seconds are shown without padding, so
-                    // 5 minutes shows ":5:". The days count is dropped, so 1 day 3 h shows "3:..".
-                    // After the deadline the values go negative.
+                    // 5 minutes shows ":5:". The days count as hours, so 1 day 3 h shows "27:..".
+                    // After the deadline it shows "0:0:0".
                     if (differenceBetweenDates.Days < 2)
                     {
-                        countDownText.text = "Left: " + differenceBetweenDates.Hours + ":" + 
+                        countDownText.text = "Left: " + (int)differenceBetweenDates.TotalHours + ":" + 
                                              differenceBetweenDates.Minutes + ":" + differenceBetweenDates.Seconds;
                     }
                     else

@@ -152,7 +152,7 @@ public class JobTests
     [Fact]
     public void EventButtonHidesAfterDeadline()
     {
-        Run("wait 0");
+        Assert.Contains("Countdown: Left: 0:0:0", Run("wait 0", "show"));
         Assert.True(Shown("EventButton"));
         Run("wait 1");
         Assert.False(Shown("EventButton"));

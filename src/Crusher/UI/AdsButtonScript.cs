@@ -5,18 +5,18 @@ using UnityEngine.UI;
 
 namespace Crusher.UI {
     public class AdsButtonScript : MonoBehaviour {
-        Button addsButton;
+        Button adsButton;
 
         // Start is called before the first frame update
         void Start() {
-            addsButton = GetComponent<Button>();
+            adsButton = GetComponent<Button>();
             // Starts disabled until the first poll sees a loaded ad.
-            addsButton.interactable = false;
-            addsButton.onClick.AddListener(ShowAdds);
+            adsButton.interactable = false;
+            adsButton.onClick.AddListener(ShowAds);
             StartCoroutine(ListenGoogleAds());
         }
 
-        void ShowAdds() {
+        void ShowAds() {
             ConfirmationDialog.Instance.ShowDialog("Increase Income!",
                 "Increase your <sprite=\"gold_coin\" index=0> income <size=150%><b>x2</b><size=100%> for <size=120%>15min<size=100%> by watching short ad\r\n<size=65%>\r\nMax 2h\r\n",
                 () => {
@@ -26,7 +26,7 @@ namespace Crusher.UI {
                         GoogleAds.Instance.interstitial.Show();
                         // Disabled right after showing; the polling loop re-enables it once
                         // another ad reports loaded.
-                        addsButton.interactable = false;
+                        adsButton.interactable = false;
                     }
                 }, null, "Income x2", "Cancel");
         }
@@ -35,7 +35,7 @@ namespace Crusher.UI {
             while (true) {
                 // Null-conditional with "== true" keeps the button disabled while no interstitial
                 // object exists yet, not only while it is unloaded; rechecked every 2.5 seconds.
-                addsButton.interactable = (GoogleAds.Instance.interstitial?.IsLoaded() == true);
+                adsButton.interactable = (GoogleAds.Instance.interstitial?.IsLoaded() == true);
                 yield return new WaitForSeconds(2.5f);
             }
         }

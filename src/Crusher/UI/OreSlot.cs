@@ -12,9 +12,7 @@ namespace Crusher.UI
 
         void Start()
         {
-            var AllAvailableOres = Core.Player.Instance.AllAvailableOres;
-
-            foreach (var availableOre in AllAvailableOres)
+            foreach (var availableOre in Core.Player.Instance.AllAvailableOres)
             {
                 GameObject go = Instantiate(oreSlotPrefab, transform);
                 var oreSlotSetUp = go.GetComponent<OreSlotSetUp>();
